@@ -16,17 +16,17 @@ namespace CABrowser.WinForms.Controls
                 var dialog = new SaveDialog();
                 handler.OnBeforeDownload(browser, item, dialog);
                 item.FullPath = dialog.DownloadPath;
-                handler.OnDownloadUpdated(browser, item, null);
             }
-            var message = "";
-            Console.WriteLine($"CheckRun: {handler.CheckRun(ref message)} {message}");
-            foreach (var item in items)
+            foreach (var complete in new[] { false, true })
             {
-                item.IsComplete = true;
-                handler.OnDownloadUpdated(browser, item, null);
+                foreach (var item in items)
+                {
+                    item.IsComplete = complete;
+                    handler.OnDownloadUpdated(browser, item, null);
+                }
+                var message = "";
+                Console.WriteLine($"CheckRun: {handler.CheckRun(ref message)} {message}");
             }
-            message = "";
-            Console.WriteLine($"CheckRun: {handler.CheckRun(ref message)} {message}");
             Console.WriteLine("Blank browser closed: " + browser.IsClosed);
         }
     }

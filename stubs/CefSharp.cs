@@ -1,5 +1,5 @@
-// Stand-in for CefSharp: the members src/ calls, a browser without a window (Chromium is not
-// rebuilt) and a save dialog whose user accepts the suggested name.
+// Stand-in for CefSharp: called members only, a browser without a window and a save dialog that
+// accepts the suggested name.
 using System;
 using System.IO;
 
