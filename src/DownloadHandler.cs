@@ -68,7 +68,7 @@ namespace CABrowser.WinForms.Controls
         {
             lock (lock_obj)
             {
-                if (RunContainer.Count != 1)
+                if (RunContainer.Count != 0)
                 {
                     message = "正在下载文件,是否强制关闭浏览器";
                     return false;

@@ -23,23 +23,28 @@ namespace CABrowser.WinForms.Controls
         }
 
         [Fact]
-        public void UpdatesKeepUnfinishedDownloads()
+        public void UnfinishedDownloadsAreKeptAndHoldTheWindow()
         {
             var fired = 0;
+            var message = "";
             handler.OnDownloadUpdatedFired += (sender, e) => fired++;
+            Assert.True(handler.CheckRun(ref message));
             var item = new DownloadItem { FullPath = "a.pdf" };
             handler.OnDownloadUpdated(browser, item, null);
             Assert.Contains("a.pdf", handler.RunContainer.Keys);
+            Assert.False(handler.CheckRun(ref message));
+            Assert.NotEmpty(message);
             item.IsComplete = true;
             handler.OnDownloadUpdated(browser, item, null);
             Assert.Empty(handler.RunContainer);
+            Assert.True(handler.CheckRun(ref message));
             Assert.Equal(2, fired);
         }
 
         [Theory]
         [InlineData(null, true, true)]
         [InlineData(null, false, false)]
-        [InlineData("https://a.test/", true, false)]
+        [InlineData("http://a/", true, false)]
         public void CompletedDownloadClosesBlankPage(string url, bool complete, bool closed)
         {
             browser.Url = url;
