@@ -47,12 +47,15 @@ namespace CABrowser.WinForms.Controls
             }
             if (!string.IsNullOrEmpty(downloadItem.FullPath))
             {
-                // Completed paths are removed right after being written, so only unfinished
+                // Finished paths are removed right after being written, so only unfinished
                 // downloads stay.
-                RunContainer[downloadItem.FullPath] = downloadItem.IsComplete;
-                if (downloadItem.IsComplete)
+                lock (lock_obj)
                 {
-                    RunContainer.Remove(downloadItem.FullPath);
+                    RunContainer[downloadItem.FullPath] = downloadItem.IsComplete;
+                    if (downloadItem.IsComplete || downloadItem.IsCancelled || downloadItem.IsInterrupted)
+                    {
+                        RunContainer.Remove(downloadItem.FullPath);
+                    }
                 }
             }
             handler?.Invoke(this, downloadItem);

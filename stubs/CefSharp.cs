@@ -1,5 +1,4 @@
-// Stand-in for CefSharp: called members only, a browser without a window and a save dialog that
-// accepts the suggested name.
+// Stand-in for CefSharp: called members only.
 using System;
 using System.IO;
 
@@ -27,6 +26,8 @@ namespace CefSharp
         public string SuggestedFileName { get; set; }
         public string FullPath { get; set; }
         public bool IsComplete { get; set; }
+        public bool IsCancelled { get; set; }
+        public bool IsInterrupted { get; set; }
     }
 
     public interface IBeforeDownloadCallback : IDisposable

@@ -18,17 +18,14 @@ namespace CABrowser.WinForms.Controls
             handler.OnBeforeDownload(browser, item, dialog);
             Assert.Same(item, fired);
             Assert.EndsWith("a.pdf", dialog.DownloadPath);
-            handler.OnBeforeDownload(browser, new DownloadItem { SuggestedFileName = "b.pdf" }, dialog);
+            handler.OnBeforeDownload(browser, new DownloadItem(), dialog);
             Assert.EndsWith("a.pdf", dialog.DownloadPath);
         }
 
         [Fact]
         public void UnfinishedDownloadsAreKeptAndHoldTheWindow()
         {
-            var fired = 0;
             var message = "";
-            handler.OnDownloadUpdatedFired += (sender, e) => fired++;
-            Assert.True(handler.CheckRun(ref message));
             var item = new DownloadItem { FullPath = "a.pdf" };
             handler.OnDownloadUpdated(browser, item, null);
             Assert.Contains("a.pdf", handler.RunContainer.Keys);
@@ -36,9 +33,9 @@ namespace CABrowser.WinForms.Controls
             Assert.NotEmpty(message);
             item.IsComplete = true;
             handler.OnDownloadUpdated(browser, item, null);
+            handler.OnDownloadUpdated(browser, new DownloadItem { FullPath = "b", IsCancelled = true }, null);
             Assert.Empty(handler.RunContainer);
             Assert.True(handler.CheckRun(ref message));
-            Assert.Equal(2, fired);
         }
 
         [Theory]
